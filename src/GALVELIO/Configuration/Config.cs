@@ -186,11 +186,12 @@ namespace GALVELIO.Configuration
         /// </summary>
         public static string ProgramPath()
         {
-            // CodeBase is the assembly file path; the first call strips the file name, then the
+            // Location is the assembly file path (CodeBase is a file: URI on the desktop framework);
+            // the first call strips the file name, then the
             // appended separator makes the second call return that same directory without a
             // trailing backslash.
             string str = System.IO.Path.GetDirectoryName( 
-                System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase)+"\\";
+                System.Reflection.Assembly.GetExecutingAssembly().Location)+"\\";
             str = System.IO.Path.GetDirectoryName(str);
             return str;
         }
