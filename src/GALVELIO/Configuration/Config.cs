@@ -186,8 +186,8 @@ namespace GALVELIO.Configuration
         /// </summary>
         public static string ProgramPath()
         {
-            // Location is the assembly file path (CodeBase is a file: URI on the desktop framework);
-            // the first call strips the file name, then the
+            // Location is the assembly file path (CodeBase would be a file: URI on the desktop
+            // framework); the first call strips the file name, then the
             // appended separator makes the second call return that same directory without a
             // trailing backslash.
             string str = System.IO.Path.GetDirectoryName( 
