@@ -30,13 +30,18 @@ namespace LockSystem.Tests
             Property child = Assert.Single(loaded.ReadProperty("AppList").GetChildPropertyList());
             Assert.Equal("/bin/notes", child.Value);
             Assert.Null(loaded.ReadProperty("Missing"));
+            Assert.Contains("Missing", Assert.Single(loaded.ReadPropertyData("Missing")));
             File.Delete(path);
         }
 
-        [Fact]
-        public void MissingFileGivesMinusOneAndStillSaves()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("<?xml version=\"1.0\" encoding=\"UTF-8\"?><LockSystemConfiguration><OBJECT>")]
+        public void MissingOrBrokenFileGivesMinusOneAndStillSaves(string text)
         {
             string path = TempFile();
+            if (text != null)
+                File.WriteAllText(path, text);
             var conf = new Config(path, "LockSystemConfiguration");
             Assert.Equal(-1, conf.Load());
             conf.WriteProperty("HideTaskbar", "True");

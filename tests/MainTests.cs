@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using GALVELIO.Configuration;
 using Xunit;
@@ -14,7 +15,12 @@ namespace LockSystem.Tests
             {
                 Assert.True(Ui.Field<bool>(main, "isLocked"));
                 Assert.False(Ui.Field<MenuItem>(main, "MEdit").Enabled);
-                Assert.Equal(new[] { "Notes" }, Ui.Shown(Ui.Field<AppList>(main, "Applications")));
+                AppList list = Ui.Field<AppList>(main, "Applications");
+                Assert.Equal(new[] { "Notes" }, Ui.Shown(list));
+                // Activated with no item focused, nothing is started and the form stays.
+                typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(list, new object[] { System.EventArgs.Empty });
+                Assert.Null(Ui.Field<App>(main, "CurrApp"));
             }
         }
 

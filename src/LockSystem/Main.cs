@@ -177,7 +177,7 @@ namespace LockSystem
 			this.PanelButtons.Location = new System.Drawing.Point(0, 376);
 			this.PanelButtons.Name = "PanelButtons";
 			this.PanelButtons.Size = new System.Drawing.Size(638, 26);
-			this.PanelButtons.EnabledChanged += new System.EventHandler(this.PanelButtons_EnabledChanged);
+			this.PanelButtons.VisibleChanged += new System.EventHandler(this.PanelButtons_EnabledChanged);
 			// 
 			// PanelButtonKR
 			// 
@@ -384,8 +384,9 @@ namespace LockSystem
 		private void Applications_ItemActivate(object sender, System.EventArgs e)
 		{
  			// FocusedItem is cast to App, so every item in the list is expected to be an App; it
- 			// may be null when nothing is focused.
+ 			// may be null when nothing is focused, and then there is nothing to do.
  			CurrApp = (App)Applications.FocusedItem;			
+			if (CurrApp == null) return;
 			if (isLocked )
 			{
 				try
@@ -633,12 +634,12 @@ namespace LockSystem
 		#endregion
 		#region Buttons Visible - StatusBar
 		/// <summary>
-		/// Fires on Enabled changes only; showing or hiding the panel through Visible does not
-		/// update the status text.
+		/// Fires when the panel is shown or hidden through Visible, and sets the status text to
+		/// match.
 		/// </summary>
 		private void PanelButtons_EnabledChanged(object sender, System.EventArgs e)
 		{
-			if (PanelButtons.Enabled) 
+			if (PanelButtons.Visible) 
 			{
 				Status.Text = "What to do with selected app?";
 			}

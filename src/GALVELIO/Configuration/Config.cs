@@ -72,9 +72,10 @@ namespace GALVELIO.Configuration
             {
                 //Create root element
                 XmlDeclaration xmldecl;
-                // On failure a fresh declaration and root are appended to Doc as it stands after
-                // the failed load, and ConfName here is the previous root's name. Callers get -1
-                // and can still write properties and Save.
+                // On failure Doc is emptied of whatever the failed load left, then a fresh
+                // declaration and root are appended, and ConfName here is the previous root's name.
+                // Callers get -1 and can still write properties and Save.
+                Doc.RemoveAll();
                 xmldecl = Doc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
                 Doc.AppendChild(xmldecl);
 
@@ -156,7 +157,9 @@ namespace GALVELIO.Configuration
         {
             // Also returns an array on a failed read, per the Property contract, so check the
             // content rather than null.
-            return PropMain.ReadProperty(name).ToArray();
+            Property P = PropMain.ReadProperty(name);
+            if (P == null) return new string[] { "Property not found: " + name };
+            return P.ToArray();
         }
         /// <summary>
         /// Create a new Property with de Config document
