@@ -177,7 +177,7 @@ namespace LockSystem
 			this.PanelButtons.Location = new System.Drawing.Point(0, 376);
 			this.PanelButtons.Name = "PanelButtons";
 			this.PanelButtons.Size = new System.Drawing.Size(638, 26);
-			this.PanelButtons.VisibleChanged += new System.EventHandler(this.PanelButtons_EnabledChanged);
+			this.PanelButtons.VisibleChanged += new System.EventHandler(this.PanelButtons_VisibleChanged);
 			// 
 			// PanelButtonKR
 			// 
@@ -637,7 +637,7 @@ namespace LockSystem
 		/// Fires when the panel is shown or hidden through Visible, and sets the status text to
 		/// match.
 		/// </summary>
-		private void PanelButtons_EnabledChanged(object sender, System.EventArgs e)
+		private void PanelButtons_VisibleChanged(object sender, System.EventArgs e)
 		{
 			if (PanelButtons.Visible) 
 			{
