@@ -315,7 +315,7 @@ namespace LockSystem
 				+"\\"+"Config.xml", "LockSystemConfiguration");
 			// Must run after Conf is created and before Lock(), which reads LockTaskbar and
 			// HideTaskbar from Conf and calls into Applications.
-			InitializeComponent1();
+			LoadConfig();
 			// The form always starts locked, so a user sees only the application list until the
 			// admin password is entered.
 			Lock();
@@ -329,7 +329,7 @@ namespace LockSystem
 			SaveConfig();			
 		}
 		#region method init
-		private void InitializeComponent1()
+		private void LoadConfig()
 		{					
 			// The stored list is used only when the file loads with result 0 and holds an AppList
 			// property; otherwise defaults are written and an empty list is built and stored back
